@@ -37,7 +37,7 @@ public class VehicleParked : MonoBehaviour
 		if (aiCar && !carAround) {
 			GameObject go = Instantiate (aiCar, transform.position, transform.rotation) as GameObject;
 			go.name =  "AICarPark";
-			BikeController nova = go.GetComponent <BikeController>();
+			BikeControl nova = go.GetComponent <BikeControl>();
 		}
 		InstantiateTime =  Random.Range (1.0f, 2.0f);
 	}
