@@ -77,9 +77,9 @@ public static class Scenes {
 		settings.control1 = Make<Toggle> ("Control1", panel);
 		settings.control2 = Make<Toggle> ("Control2", panel);
 		settings.autoGas = Make<Toggle> ("AutoGasToggle", panel);
-		Make<Image> ("SoundButton", panel);
-		Make<Image> ("IconImage", panel.Find ("SoundButton"));
-		ColorChanger tint = panel.Find ("SoundButton").gameObject.AddComponent<ColorChanger> ();
+		ColorChanger tint = Make<ColorChanger> ("SoundButton", panel);
+		tint.gameObject.AddComponent<Image> ();
+		Make<Image> ("IconImage", tint.transform);
 		tint.originalColor = Color.white;
 		tint.changeColor = Color.green;
 
@@ -152,9 +152,10 @@ public static class Scenes {
 		game.secondMap.secondMapPrefab = Map ("Map2", 1000f, out game.secondMap.spawnPoints);
 		game.maps = new [] { game.firstMap.firstMapPrefab, game.secondMap.secondMapPrefab };
 		Transform map = game.firstMap.firstMapPrefab.transform;
-		Make<Rigidbody> ("Laci", map, new Vector3 (0f, 0.5f, 30f));
-		map.Find ("Laci").gameObject.AddComponent<Collider> ().radius = 1f;
-		map.Find ("Laci").gameObject.AddComponent<Laci> ();
+		GameObject obstacle = Make ("Laci", map, new Vector3 (0f, 0.5f, 30f));
+		obstacle.AddComponent<Rigidbody> ();
+		obstacle.AddComponent<Collider> ().radius = 1f;
+		obstacle.AddComponent<Laci> ();
 		Collider water = Make<Collider> ("Water", map, new Vector3 (0f, 0f, 60f));
 		water.radius = 5f;
 		water.isTrigger = true;
