@@ -102,7 +102,7 @@ public class Ads : MonoBehaviour
 
 	/// <summary>
 	/// Position 0 places the banner at the bottom and any other value places it at the top. The
-	/// value is stored so ReloadAds keeps it. The old view is hidden and unhooked before it is
+	/// value is stored so ReloadAds keeps it. The old view is unhooked and destroyed before it is
 	/// replaced.
 	/// </summary>
 	private void RequestBanner(int position)
@@ -110,7 +110,7 @@ public class Ads : MonoBehaviour
 		positionBanner = position;
 		if (bannerView != null)
 		{
-			bannerView.Hide();	
+			bannerView.Destroy();	
 			
 			bannerView.OnAdLoaded -= this.HandleAdLoaded;
 			bannerView.OnAdFailedToLoad -= this.HandleAdFailedToLoad;

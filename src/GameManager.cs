@@ -229,8 +229,8 @@ public class GameManager : MonoBehaviour
 
     public void CalculateDistance(Vector3 current)
     {
-        // Adds straight-line movement per frame, so a respawn teleport also adds the jump length
-        // to the distance.
+        // Adds straight-line movement per frame; Respawn and Repair move lastVector with the bike,
+        // so their jumps are not counted.
         distance += Vector3.Distance(current, lastVector);
         lastVector = current;
 
@@ -394,12 +394,14 @@ public class GameManager : MonoBehaviour
         if (mapNumber == 0)
         {
             rb.MovePosition(firstMap.spawnPoints[placeNumber].transform.position);
+            lastVector = firstMap.spawnPoints[placeNumber].transform.position;
             rb.MoveRotation(firstMap.spawnPoints[placeNumber].transform.rotation);
         }
 
         else
         {
             rb.MovePosition(secondMap.spawnPoints[placeNumber].transform.position);
+            lastVector = secondMap.spawnPoints[placeNumber].transform.position;
             rb.MoveRotation(secondMap.spawnPoints[placeNumber].transform.rotation);
         }
 
@@ -416,6 +418,7 @@ public class GameManager : MonoBehaviour
 
         player.GetComponent<Rigidbody>().MoveRotation(Quaternion.Euler(0f, s.y,0f));
         player.GetComponent<Rigidbody>().MovePosition(upVector + Vector3.up * 1.6f);
+        lastVector = upVector + Vector3.up * 1.6f;
         player.GetComponent<Rigidbody>().velocity = Vector3.zero;
         player.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
 

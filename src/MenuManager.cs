@@ -102,7 +102,7 @@ public class MenuManager : MonoBehaviour
 
     void Start()
     {
-        AudioListener.volume = 1f;
+        AudioListener.volume = PlayerPrefs.GetInt("Sound", 1) == 1 ? 1f : 0f;
         Time.timeScale = 1f;
 
 

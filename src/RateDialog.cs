@@ -54,7 +54,7 @@ public class RateDialog : MonoBehaviour {
 
         // After "No", the prompt returns once the counter reaches 10, then the counter and answer
         // reset.
-        if (PlayerPrefs.GetInt("RateNumber", 0) == 10 && PlayerPrefs.GetInt("RateDialog", 0) != 1)
+        if (PlayerPrefs.GetInt("RateNumber", 0) >= 10 && PlayerPrefs.GetInt("RateDialog", 0) != 1)
         {
             if (PlayerPrefs.GetInt("RateDialog", 0) == 2)
             {
@@ -63,8 +63,8 @@ public class RateDialog : MonoBehaviour {
                 PlayerPrefs.SetInt("RateDialog", 0);
             }
         }
-        // After "Remind me later", the prompt returns sooner, at a count of 4.
-        if (PlayerPrefs.GetInt("RateNumber", 0) == 4 && PlayerPrefs.GetInt("RateDialog", 0) != 1)
+        // After "Remind me later", the prompt returns sooner, once the counter reaches 4.
+        if (PlayerPrefs.GetInt("RateNumber", 0) >= 4 && PlayerPrefs.GetInt("RateDialog", 0) != 1)
         {
             
             if (PlayerPrefs.GetInt("RateDialog", 0) == 3)

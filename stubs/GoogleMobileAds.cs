@@ -48,6 +48,7 @@ namespace GoogleMobileAds.Api
 
 		public void Show () => Console.WriteLine ("[ad] banner shown at the " + position);
 		public void Hide () => Console.WriteLine ("[ad] banner hidden");
+		public void Destroy () => Console.WriteLine ("[ad] banner destroyed");
 	}
 
 	public class InterstitialAd

@@ -87,6 +87,7 @@ public class GameTests {
 		Assert.Equal ((0, 3, 2, 1), (PlayerPrefs.GetInt ("Sound"), PlayerPrefs.GetInt ("Quality"), PlayerPrefs.GetInt ("Control"), PlayerPrefs.GetInt ("AutoGas")));
 
 		Scenes.Open ("Menu");
+		Assert.Equal (0f, AudioListener.volume);
 		Tap (() => Menu.ChangeStatus (1));
 		Assert.False (Get<Toggle> ("SoundToggle").isOn);
 		Assert.Equal (new [] { false, false, true, false }, Menu.settingsPanel.qualityToggles.Select (t => t.isOn));
@@ -199,7 +200,7 @@ public class GameTests {
 		AdRequest.failLoads = true;
 		Tap (ads.ShowInterstitialFirst);
 		Tap (() => ads.ChangeBannerPosition (1));
-		Assert.EndsWith ("[ad] interstitial shown\n[ad] banner hidden\n[ad] banner hidden\n", output.ToString ());
+		Assert.EndsWith ("[ad] interstitial shown\n[ad] banner destroyed\n[ad] banner hidden\n", output.ToString ());
 		Tap (ads.ShowInterstitialFirst);
 		Assert.EndsWith ("[ad] video shown: video\n", output.ToString ());
 	}
@@ -211,7 +212,7 @@ public class GameTests {
 	public void BannerPositionIsKeptWhenAdsReload (int position, string shown) {
 		Tap (() => Ads.GetInstance ().ChangeBannerPosition (position));
 		Scenes.Open ("Menu");
-		Assert.EndsWith ("[ad] banner hidden\n[ad] banner shown at the " + shown + "\n", output.ToString ());
+		Assert.EndsWith ("[ad] banner destroyed\n[ad] banner shown at the " + shown + "\n", output.ToString ());
 	}
 
 	[Fact]
