@@ -14,7 +14,7 @@ public class RateDialog : MonoBehaviour {
     void Awake()
     {
         // Launch counter; it is incremented and saved below after the first visibility check.
-        var BackupTimes = PlayerPrefs.GetInt("RateNumber", 0);
+        var launchCount = PlayerPrefs.GetInt("RateNumber", 0);
          
         
         RatePanel.SetActive(false);
@@ -32,9 +32,9 @@ public class RateDialog : MonoBehaviour {
             RatePanel.SetActive(false);
         }
         
-        BackupTimes++;
+        launchCount++;
         
-        PlayerPrefs.SetInt("RateNumber", BackupTimes);
+        PlayerPrefs.SetInt("RateNumber", launchCount);
         // Store the value of packageName in PlayerPrefs
         if (packageName != null)
             PlayerPrefs.SetString("packagename", packageName);

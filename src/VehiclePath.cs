@@ -3,7 +3,7 @@ using UnityEngine;
 public class VehiclePath : MonoBehaviour 
 {
 	int x;
-	Transform fristNode;
+	Transform firstNode;
 	public Color pathColor = new Color (1,0.5f,0);
 	
 	/// <summary>
@@ -13,10 +13,10 @@ public class VehiclePath : MonoBehaviour
 	{
 		foreach (Transform _t in transform) {
 			if (x == 0) {
-				fristNode = _t;
+				firstNode = _t;
 				x ++;
 			}
-			_t.GetComponent <VehicleWay>().mode = fristNode.GetComponent <VehicleWay>().mode;
+			_t.GetComponent <VehicleWay>().mode = firstNode.GetComponent <VehicleWay>().mode;
 		}
 	}
 

@@ -74,7 +74,7 @@ public class VehicleWay : MonoBehaviour
 			GameObject go = Instantiate (aiCar, transform.position + Vector3.up / 3, Quaternion.identity) as GameObject;
 			go.name =  "AICar";
 			if (go.GetComponent <CarController>()) {
-				CarController nova = go.GetComponent <CarController>();
+				CarController carController = go.GetComponent <CarController>();
 
 				// In mode 1, Random.Range(1,3) gives 1 or 2 and picks the travel direction at
 				// random. The car faces one neighbour, targets the other and is shifted 5 units
@@ -83,53 +83,53 @@ public class VehicleWay : MonoBehaviour
 				if (mode == 1) {
 					random = Random.Range (1,3);
 					if (random == 1) {
-						nova.randomStart =  1;
-						nova.myStatue = "next";
+						carController.randomStart =  1;
+						carController.myStatue = "next";
 						go.transform.LookAt (GetComponent <VehicleWay>().way_before);
-						nova.currentPoint = transform;
+						carController.currentPoint = transform;
 						go.transform.position = go.transform.TransformPoint (5,0,0);
-						nova.next_point = GetComponent <VehicleWay>().way_next;
+						carController.next_point = GetComponent <VehicleWay>().way_next;
 					} else {
-						nova.randomStart =  2;
-						nova.myStatue = "before";
+						carController.randomStart =  2;
+						carController.myStatue = "before";
 						go.transform.LookAt (GetComponent <VehicleWay>().way_next);
-						nova.currentPoint = transform;
+						carController.currentPoint = transform;
 						go.transform.position = go.transform.TransformPoint (5,0,0);
-						nova.next_point = GetComponent <VehicleWay>().way_before;
+						carController.next_point = GetComponent <VehicleWay>().way_before;
 					}
 				} else {
-					nova.myStatue = "before";
+					carController.myStatue = "before";
 					go.transform.LookAt (GetComponent <VehicleWay>().way_next);
-					nova.currentPoint = transform;
-					nova.next_point = GetComponent <VehicleWay>().way_next;
+					carController.currentPoint = transform;
+					carController.next_point = GetComponent <VehicleWay>().way_next;
 				}
 			} else {
 				// A prefab without a CarController is expected to carry an AIVehicle, and the same
 				// placement rules apply to it.
-				AIVehicle terra = go.GetComponent <AIVehicle>();
+				AIVehicle aiVehicle = go.GetComponent <AIVehicle>();
 
 				if (mode == 1) {
 					random = Random.Range (1,3);
 					if (random == 1) {
-						terra.randomStart =  1;
-						terra.myStatue = "next";
+						aiVehicle.randomStart =  1;
+						aiVehicle.myStatue = "next";
 						go.transform.LookAt (GetComponent <VehicleWay>().way_before);
-						terra.currentPoint = transform;
+						aiVehicle.currentPoint = transform;
 						go.transform.position = go.transform.TransformPoint (5,0,0);
-						terra.next_point = GetComponent <VehicleWay>().way_next;
+						aiVehicle.next_point = GetComponent <VehicleWay>().way_next;
 					} else {
-						terra.randomStart =  2;
-						terra.myStatue = "before";
+						aiVehicle.randomStart =  2;
+						aiVehicle.myStatue = "before";
 						go.transform.LookAt (GetComponent <VehicleWay>().way_next);
-						terra.currentPoint = transform;
+						aiVehicle.currentPoint = transform;
 						go.transform.position = go.transform.TransformPoint (5,0,0);
-						terra.next_point = GetComponent <VehicleWay>().way_before;
+						aiVehicle.next_point = GetComponent <VehicleWay>().way_before;
 					}
 				} else {
-					terra.myStatue = "before";
+					aiVehicle.myStatue = "before";
 					go.transform.LookAt (GetComponent <VehicleWay>().way_next);
-					terra.currentPoint = transform;
-					terra.next_point = GetComponent <VehicleWay>().way_next;
+					aiVehicle.currentPoint = transform;
+					aiVehicle.next_point = GetComponent <VehicleWay>().way_next;
 				}
 			}
 			InstantiateTime =  Random.Range (1.0f, 2.0f);
