@@ -169,7 +169,6 @@ public static class Scenes {
 			bike.AddComponent<BikeControl> ().maxSpeed = 30f + 5f * i;
 			bike.AddComponent<Collider> ();
 			Make<Collider> ("PlayerBody", bike.transform, new Vector3 (0f, 1f, 0f)).tag = "PlayerBody";
-			Make ("DriverFrontPivot", bike.transform, new Vector3 (0f, 1.2f, 0.5f));
 			Engine.Prefab (bike);
 			game.carPrefabs [i] = bike;
 		}

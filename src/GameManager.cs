@@ -185,7 +185,6 @@ public class GameManager : MonoBehaviour
         // Distance carries on from the saved total, so the counter shows lifetime metres, not this
         // ride's.
         distance = PlayerPrefs.GetInt("Distance", 0);
-        Transform driver = player.transform.FindChild("DriverFrontPivot");
         lastVector = player.transform.position;
     }
 
@@ -414,11 +413,10 @@ public class GameManager : MonoBehaviour
     {
         Vector3 s = player.transform.localEulerAngles;
         Vector3 currentVector = player.transform.position;
-        Vector3 upVector = new Vector3(currentVector.x , currentVector.y , currentVector.z);
 
         player.GetComponent<Rigidbody>().MoveRotation(Quaternion.Euler(0f, s.y,0f));
-        player.GetComponent<Rigidbody>().MovePosition(upVector + Vector3.up * 1.6f);
-        lastVector = upVector + Vector3.up * 1.6f;
+        player.GetComponent<Rigidbody>().MovePosition(currentVector + Vector3.up * 1.6f);
+        lastVector = currentVector + Vector3.up * 1.6f;
         player.GetComponent<Rigidbody>().velocity = Vector3.zero;
         player.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
 

@@ -35,9 +35,8 @@ public class VehicleParked : MonoBehaviour
 		// empty prefab array throws here.
 		aiCar = ACScript.AIVehicle.AIVehiclePerfabs [Random.Range (0, ACScript.AIVehicle.AIVehiclePerfabs.Length)];
 		if (aiCar && !carAround) {
-			GameObject go = Instantiate (aiCar, transform.position, transform.rotation) as GameObject;
+			GameObject go = Instantiate (aiCar, transform.position, transform.rotation);
 			go.name =  "AICarPark";
-			BikeControl nova = go.GetComponent <BikeControl>();
 		}
 		InstantiateTime =  Random.Range (1.0f, 2.0f);
 	}

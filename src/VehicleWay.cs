@@ -71,7 +71,7 @@ public class VehicleWay : MonoBehaviour
 		}
 		aiCar = ACScript.AIVehicle.AIVehiclePerfabs [Random.Range (0, ACScript.AIVehicle.AIVehiclePerfabs.Length)];
 		if (aiCar && !carAround && ACScript.numVehicles < ACScript.AIVehicle.maxVehicles - 1) {
-			GameObject go = Instantiate (aiCar, transform.position + Vector3.up / 3, Quaternion.identity) as GameObject;
+			GameObject go = Instantiate (aiCar, transform.position + Vector3.up / 3, Quaternion.identity);
 			go.name =  "AICar";
 			if (go.GetComponent <CarController>()) {
 				CarController carController = go.GetComponent <CarController>();
