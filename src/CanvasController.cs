@@ -1,5 +1,5 @@
 using UnityEngine;
-using System. Collections;
+using System.Collections;
 
 /// <summary>
 /// Input flags for the player's vehicle, set by UI button events. Each On/Off pair matches a press

@@ -141,7 +141,7 @@ public class VehicleWay : MonoBehaviour
 		// Red means stopped or a link is missing, green means it touches a junction, and yellow
 		// means a plain waypoint.
 		if (stop)
-			Gizmos.color = new Color (1,0,0);
+			Gizmos.color = Color.red;
 		else if (way_before && way_next) {
 			if (way_before.GetComponent <VehicleWays>() || way_next.GetComponent <VehicleWays>())
 				Gizmos.color = Color.green;
