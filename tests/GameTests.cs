@@ -12,8 +12,8 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job run through the example's scenes as the program runs it: one engine, shared, so the
-/// tests run one at a time, each from cleared prefs and a fresh Menu.
+/// Each part of the game run through the example's scenes as the program runs it: one engine,
+/// shared, so the tests run one at a time, each from cleared prefs and a fresh Menu.
 /// </summary>
 public class GameTests {
 
